@@ -25,6 +25,8 @@ public class Swimming : MonoBehaviour
     private float currentFollowForce;
     private float currentMaxSpeed;
     private bool canUseEcho = true;
+    private bool echoPressed = false;
+    private bool escapePressed = false;
     public float echoCooldown = 5f;
     public float echoSpeed = 10f;
     public GameObject echoPrefab;
@@ -40,6 +42,13 @@ public class Swimming : MonoBehaviour
         rb.gravityScale = 0.1f;
         currentFollowForce = followForce;
         currentMaxSpeed = maxSpeed;
+    }
+
+    // A press lasts one rendered frame, which may run no physics step, so it is kept for the next one.
+    void Update()
+    {
+        echoPressed |= Input.GetMouseButtonDown(1);
+        escapePressed |= Input.GetKeyDown(KeyCode.Escape);
     }
 
     void FixedUpdate()
@@ -78,14 +87,15 @@ public class Swimming : MonoBehaviour
             rb.velocity = new Vector2(rb.velocity.x, maxFallSpeed);
         }
         // Right-click Echo ability
-        if (Input.GetMouseButtonDown(1) && canUseEcho)
+        if (echoPressed && canUseEcho)
         {
             SpawnEcho();
             StartCoroutine(EchoCooldown());
         }
+        echoPressed = false;
 
         // Quit the game
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (escapePressed)
         {
             Application.Quit();
         }

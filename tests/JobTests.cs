@@ -50,7 +50,7 @@ public class JobTests : GameTest
     [Fact]
     public void RightClickSendsAnEchoFromTwoUnitsAheadAtTenUnitsASecondForThreeSeconds()
     {
-        Play("mouse 10 -2", "wait 1", "click 1");
+        Play("mouse 10 -2", "wait 1", "click 1", "wait 0.02");
         Assert.Contains("sound: echo", Output);
         Assert.InRange(Vector3.Distance(Echo.position, Dolphin.transform.position), 2f, 2.3f);
         Assert.InRange(Echo.velocity.x, 9.9f, 10f);
@@ -64,7 +64,7 @@ public class JobTests : GameTest
     [Fact]
     public void EscapeQuits()
     {
-        Play("key Escape", "wait 0.02");
+        Play("key Escape", "wait 0.04");
         Assert.True(Application.hasQuit);
     }
 

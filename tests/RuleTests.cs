@@ -62,11 +62,11 @@ public class RuleTests : GameTest
     [Fact]
     public void NoSecondEchoDuringTheCooldownAndEachEchoIsTurnedNinetyDegreesMore()
     {
-        Play("click 1", "wait 1", "click 1");
+        Play("click 1", "wait 1", "click 1", "wait 0.02");
         Assert.Equal(1, Count("sound: echo"));
         Assert.Equal(1, Echo.transform.up.y, 3);
 
-        Play("wait 4", "click 1");
+        Play("wait 4", "click 1", "wait 0.02");
         Assert.Equal(2, Count("sound: echo"));
         Assert.Equal(1, Echo.transform.up.x, 3);
     }
