@@ -21,8 +21,7 @@ public class CameraFollows : MonoBehaviour
             Vector3 desiredPosition = target.position + offset;
             // With a t of 0.125 the camera closes an eighth of the remaining gap per step, e.g. 8
             // units away becomes 7.
-            Vector3 smoothedPosition = Vector3.Lerp(transform.position, desiredPosition, smoothSpeed);
-            transform.position = smoothedPosition;
+            transform.position = Vector3.Lerp(transform.position, desiredPosition, smoothSpeed);
         }
         else
         {

@@ -58,7 +58,7 @@ public class Swimming : MonoBehaviour
         Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         Vector2 targetPosition = new Vector2(mousePosition.x, mousePosition.y) + offset;
 
-        Vector2 shiftedCenter = (Vector2)rb.position + centerOfGravityOffset;
+        Vector2 shiftedCenter = rb.position + centerOfGravityOffset;
         Vector2 direction = targetPosition - shiftedCenter;
         float distanceToMouse = direction.magnitude;
         // Turning slows as the cursor comes within stopDistance, e.g. at half the distance it
@@ -66,8 +66,7 @@ public class Swimming : MonoBehaviour
         float rotationSpeedFactor = Mathf.Lerp(minRotationSpeed, rotationSpeed, Mathf.Clamp01(distanceToMouse / stopDistance));
         // The minus 90 points the sprite's up side at the cursor, not its right side.
         float targetRotation = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg - 90f;
-        float newRotation = Mathf.LerpAngle(rb.rotation, targetRotation, rotationSpeedFactor * Time.deltaTime);
-        rb.rotation = newRotation;
+        rb.rotation = Mathf.LerpAngle(rb.rotation, targetRotation, rotationSpeedFactor * Time.deltaTime);
 
         // Force fades to zero at the cursor, e.g. with a stopDistance of 0.5 a cursor 0.25 away
         // gets half force.
@@ -171,7 +170,7 @@ public class Swimming : MonoBehaviour
         Rigidbody2D echoRb = echoInstance.GetComponent<Rigidbody2D>();
         // The echo prefab must have a Rigidbody2D, or this line fails before the timed destroy is
         // set.
-        echoRb.velocity = (Vector2)transform.up * echoSpeed;
+        echoRb.velocity = transform.up * echoSpeed;
 
         Destroy(echoInstance, 3f);
         // Each echo is turned another 90 degrees, so the angle repeats every four shots.
