@@ -24,40 +24,40 @@ public class DolphinScaleAdjuster : MonoBehaviour
         // Get the dolphin's current position
         Vector3 dolphinPosition = transform.position;
 
-        // Check the mouseup direction
-        Vector3 mouseUpDirection = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        // Get the mouse position in the world
+        Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Zeroed so the camera's depth does not add to the distance measured against the
         // threshold.
-        mouseUpDirection.z = 0f; // Ignore the Z-axis
+        mousePosition.z = 0f; // Ignore the Z-axis
 
         // Calculate the distance between the dolphin and the mouse cursor
-        float distanceToMouseUp = Vector3.Distance(dolphinPosition, mouseUpDirection);
+        float distanceToMouse = Vector3.Distance(dolphinPosition, mousePosition);
 
         // Adjust the dolphin's scale gradually
-        if (distanceToMouseUp > scaleAdjustmentDistanceThreshold) // If mouse cursor is far from the dolphin
+        if (distanceToMouse > scaleAdjustmentDistanceThreshold) // If mouse cursor is far from the dolphin
         {
             // Every branch starts from the stored scale, so no flip from an earlier frame carries
             // over.
             Vector3 adjustedScale = initialScale; // Reset the scale
 
-            // Modify the dolphin's scale based on the mouseup direction
-            if (mouseUpDirection.x < dolphinPosition.x && mouseUpDirection.y < dolphinPosition.y)
+            // Modify the dolphin's scale based on the mouse position
+            if (mousePosition.x < dolphinPosition.x && mousePosition.y < dolphinPosition.y)
             {
                 // Move left and down
                 adjustedScale.y = -Mathf.Abs(adjustedScale.y); // Adjust vertical scaling
             }
-            else if (mouseUpDirection.x < dolphinPosition.x && mouseUpDirection.y > dolphinPosition.y)
+            else if (mousePosition.x < dolphinPosition.x && mousePosition.y > dolphinPosition.y)
             {
                 // Move left and up
                 adjustedScale.y = -Mathf.Abs(adjustedScale.y); // Adjust vertical scaling
             }
-            else if (mouseUpDirection.x > dolphinPosition.x && mouseUpDirection.y < dolphinPosition.y)
+            else if (mousePosition.x > dolphinPosition.x && mousePosition.y < dolphinPosition.y)
             {
                 // Move right and down
                 adjustedScale.x = Mathf.Abs(adjustedScale.x); // Adjust horizontal scaling
             }
 
-            else if (mouseUpDirection.x > dolphinPosition.x && mouseUpDirection.y > dolphinPosition.y)
+            else if (mousePosition.x > dolphinPosition.x && mousePosition.y > dolphinPosition.y)
             {
                 // Move right and up
                 adjustedScale.y = Mathf.Abs(adjustedScale.y); // Adjust vertical scaling
