@@ -42,7 +42,7 @@ public abstract class GameTest
     {
         Dolphin.transform.position = new Vector3(x, y);
         Dolphin.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-        Camera.main.transform.position = new Vector3(x, y + 2, -10);
+        Camera.main.transform.position = Dolphin.transform.position + Find<CameraFollows>().offset;
         Engine.Frame();
     }
 

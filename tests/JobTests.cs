@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>One test a job of DESIGN.md "The jobs", each asserting what shows it working.</summary>
+/// <summary>One test for each thing the game does, asserting what shows it working.</summary>
 public class JobTests : GameTest
 {
     [Fact]
